@@ -1,6 +1,6 @@
 #!/bin/sh
 # Builds the updater and runs its two jobs against the stand-ins in stubs/.
-cd "$(dirname "$0")/.." && dotnet build src -v q -nologo >/dev/null || exit 1
+cd "$(dirname "$0")/.." && dotnet build src -v q || exit 1
 export WMI_ROOT="$(mktemp -d)" MONO_IOMAP=all
 p="$WMI_ROOT/package" i="$WMI_ROOT/Program Files/" r="$WMI_ROOT/Win32_Product/RetailGraph"
 mkdir "$p" && cp stubs/Retailgraph.msi "$p" && cc -o "$p/RetailGraph.exe" stubs/RetailGraph.c
