@@ -21,16 +21,16 @@ namespace UpdateVersion
                 System.Diagnostics.Process[] pro = System.Diagnostics.Process.GetProcessesByName("RetailGraph");
                 // Only the first matching process is killed, so the installers below run with that
                 // instance closed.
-                pro[0].Kill();
+                pro.FirstOrDefault()?.Kill();
                 string msiLocale = args[0];
                 string installLocale = args[1];
                 ManagementObjectSearcher query = new ManagementObjectSearcher("select PackageCache from Win32_Product where Caption='RetailGraph'");
                 ManagementObjectCollection oReturnCollection = query.Get();               
                 ManagementBaseObject[] results = new ManagementBaseObject[2];    
                 oReturnCollection.CopyTo(results, 0);
-                string msiFile = results[0]["PackageCache"].ToString();
-                Process msiProcess = Process.Start(msiFile);     
-                while (!msiProcess.HasExited)
+                string msiFile = results[0]?["PackageCache"].ToString();
+                Process msiProcess = msiFile == null ? null : Process.Start(msiFile);
+                while (msiProcess?.HasExited == false)
                 {
                     Application.DoEvents();
                     Thread.Sleep(250);
